@@ -463,6 +463,8 @@ public class GameController : MonoBehaviour
         {
             if (!setted)
             {
+                mainController.cam.backgroundColor = color;
+                setted = true;
             }
         }
     }
@@ -632,8 +634,8 @@ public class GameController : MonoBehaviour
         // Nested levels reach the camera and physics through this static.
         mainController = this;
 
-        // A saved "Ad" value of 0 means ads are still shown.
-        if(PlayerPrefs.GetInt("Ad") == 0)
+        // Ads show while DataSave.Ads is true.
+        if(DataSave.Ads)
         AdManager.SharedManager.ShowBanner();
         LeaderboardHandler.Activate();
         loadLevels();
@@ -686,7 +688,7 @@ public class GameController : MonoBehaviour
 
     public void GameOver()
     {
-        if(PlayerPrefs.GetInt("Ad") == 0)
+        if(DataSave.Ads)
         AdManager.SharedManager.ShowInterstitial(evt => {
             Debug.Log("LevelCompleteScreen: InterstitialEvent: " + evt);
             if (evt == InterstitialEvent.Completed) {
@@ -713,8 +715,9 @@ public class GameController : MonoBehaviour
 
     public void createBlock()
     {
-        // Platforms stop appearing after the stage's count, except in endless mode.
-        if (blocks.Count < levelsets[level_num].count || level_num == 11)
+        // Platforms stop appearing once the stage's count of new ones follow the first, except in
+        // endless mode.
+        if (blocks.Count <= levelsets[level_num].count || level_num == 11)
         {
             // Range(0, 1) with ints always returns 0, so there is no random offset. Each new
             // platform is placed about one jump ahead.
@@ -797,8 +800,8 @@ public class GameController : MonoBehaviour
                 GameOver();
             }
         }
-        // Hides the banner once, after "Ad" is set to 1.
-        if (!hideBanner && PlayerPrefs.GetInt("Ad") == 1)
+        // Hides the banner once, after ads are turned off.
+        if (!hideBanner && !DataSave.Ads)
         {
             hideBanner = true;
             AdManager.SharedManager.HideBanner();

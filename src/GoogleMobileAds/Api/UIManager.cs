@@ -285,7 +285,6 @@ public class UIManager : MonoBehaviour {
 			ui_mgr.levels[9].onClick.AddListener(delegate{goLevel(9);});
 			ui_mgr.levels[10].onClick.AddListener(delegate{goLevel(10);});
 			ui_mgr.levels[11].onClick.AddListener(delegate{goLevel(11);});
-			ui_mgr.play.onClick.AddListener(delegate{goLevel(11);});
 
 
 			ui_mgr.toMainMenu.onClick.AddListener(delegate {UIManager.MenuPage.Go (ui_mgr.mainmenu); });
@@ -486,7 +485,7 @@ public class UIManager : MonoBehaviour {
 			} else {
 				ui_mgr.nextTip1.gameObject.active=true;
 				ui_mgr.tutorialimage1.gameObject.active = true;
-				print ("hor_34. current pg" + ui_mgr.hor.CurrentPage);
+				print ("hor_34. current pg" + ui_mgr.hor_34.CurrentPage);
 			}
 		}
 
@@ -566,13 +565,13 @@ public class UIManager : MonoBehaviour {
 			ui_mgr.inf_levels.gameObject.active = true;
 			ui_mgr.inf_replay.gameObject.active = true;
 
-			// Scores of 10 or more show firstn; lower scores show secondn instead.
+			ui_mgr.firstn.sprite = ui_mgr.numbers[first];
+			ui_mgr.secondn.sprite = ui_mgr.numbers[second];
+			// Scores of 10 or more show both digits; lower scores show the units digit alone.
 			if (GameController.mainController.score >= 10) {
 				ui_mgr.firstn.gameObject.active = true;
 			}
-			else{
-				ui_mgr.secondn.gameObject.active = true;
-			}
+			ui_mgr.secondn.gameObject.active = true;
 
 			LeaderboardHandler.PostScore ();
 		}
@@ -685,6 +684,7 @@ public class UIManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		MenuPage.UpdateAll ();
+		Camera.main.backgroundColor = MenuPage.active.background ();
 	}
 
 	/// <summary>
