@@ -667,6 +667,8 @@ public class GameController : MonoBehaviour
         game = true;
         ball_ph.u_x = ball_ph.u_x_initial;
         ball_ph.u_y = ball_ph.u_y_initial;
+        // A new round's platforms may score whatever the last round's did.
+        forbidden = -1;
         ball.GetComponent<Transparenter>().transparency = 1;
         foreach (GameObject b in blocks)
             Destroy(b);
