@@ -8,12 +8,12 @@ using Xunit;
 public class RuleTests : GameTest
 {
     [Theory]
-    [InlineData(1 / 12f, 0.5f, 0.75f, 0.5f, 0.25f)]
-    [InlineData(3 / 12f, 0.5f, 0.5f, 0.75f, 0.25f)]
-    [InlineData(5 / 12f, 0.5f, 0.25f, 0.75f, 0.5f)]
-    [InlineData(7 / 12f, 0.5f, 0.25f, 0.5f, 0.75f)]
-    [InlineData(9 / 12f, 0.5f, 0.5f, 0.25f, 0.75f)]
-    [InlineData(11 / 12f, 0.5f, 0.75f, 0.25f, 0.5f)]
+    [InlineData(1 / 24f, 0.5f, 0.75f, 0.375f, 0.25f)]
+    [InlineData(5 / 24f, 0.5f, 0.625f, 0.75f, 0.25f)]
+    [InlineData(9 / 24f, 0.5f, 0.25f, 0.75f, 0.375f)]
+    [InlineData(13 / 24f, 0.5f, 0.25f, 0.625f, 0.75f)]
+    [InlineData(17 / 24f, 0.5f, 0.375f, 0.25f, 0.75f)]
+    [InlineData(21 / 24f, 0.5f, 0.75f, 0.25f, 0.625f)]
     [InlineData(1f, 0.5f, 0.5f, 0.5f, 0.5f)]
     [InlineData(0.3f, 0f, 0f, 0f, 0f)]
     public void Hsl2RgbBlendsEachSextantAndLeavesGrayOrBlackOutsideThem(float h, float l, float r, float g, float b)
