@@ -1,10 +1,8 @@
 // The example: starts the game as Unity would, from its first scene, and hands the player's typed
 // input to it, one command a line, until the input ends. The game's log lines print as they come.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;

@@ -667,7 +667,7 @@ public class GameController : MonoBehaviour
         game = true;
         ball_ph.u_x = ball_ph.u_x_initial;
         ball_ph.u_y = ball_ph.u_y_initial;
-        // A new round's platforms may score whatever the last round's did.
+        // A new round starts with no platform barred from scoring.
         forbidden = -1;
         ball.GetComponent<Transparenter>().transparency = 1;
         foreach (GameObject b in blocks)
@@ -717,8 +717,8 @@ public class GameController : MonoBehaviour
 
     public void createBlock()
     {
-        // Platforms stop appearing once the stage's count of new ones follow the first, except in
-        // endless mode.
+        // Platforms stop appearing once the first is followed by the stage's count of new ones,
+        // except in endless mode.
         if (blocks.Count <= levelsets[level_num].count || level_num == 11)
         {
             // Range(0, 1) with ints always returns 0, so there is no random offset. Each new
