@@ -122,7 +122,8 @@ public static class Scenes
         links.text = "Read the <a href=rules>rules</a> or rate us in the <a href=store>store</a>";
         links.gameObject.AddComponent<testHref>();
         Add<Reporter>("Reporter").gameObject.AddComponent<ReporterGUI>();
-        Add<Line2>("Line").lineRender = Add<LineRenderer>("Line");
+        Line2 line = Add<Line2>("Line");
+        line.lineRender = line.gameObject.AddComponent<LineRenderer>();
         new GameObject("LeaderboardsLink").AddComponent<LeaderboardsLink>();
         BallMove menuBall = Add<BallMove>("BallMove");
         menuBall.ball = Ball("MenuBall");
@@ -141,7 +142,7 @@ public static class Scenes
 
     static T Add<T>(string name, GameObject parent = null) where T : Component
     {
-        GameObject g = GameObject.Find(name) ?? new GameObject(name);
+        GameObject g = new GameObject(name);
         if (parent) g.transform.parent = parent.transform;
         return g.AddComponent<T>();
     }

@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static List<Coroutine> routines = new List<Coroutine>();
         internal static List<Object> destroys = new List<Object>();
         static List<KeyValuePair<float, Action>> calls = new List<KeyValuePair<float, Action>>();
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly Dictionary<FieldInfo, object> firstValues = new Dictionary<FieldInfo, object>();
         internal static string pendingScene;
         static Action<string> build;
@@ -158,10 +158,9 @@ namespace UnityEngine
         // Calls a script's message by name, whatever its access, as Unity does.
         internal static object Send(Component c, string method)
         {
-            string key = c.GetType().FullName + "." + method;
             MethodInfo m;
-            if (!methods.TryGetValue(key, out m))
-                methods[key] = m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+            if (!methods.TryGetValue((c.GetType(), method), out m))
+                methods[(c.GetType(), method)] = m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
             object result = null;
             if (m != null) Guard(() => result = m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null));
             return result;
