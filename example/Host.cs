@@ -35,7 +35,7 @@ public static class Host
                 case "tap": Input.Touch(); break;
                 case "hold": Input.Hold(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture)); break;
                 case "release": Input.Release(); break;
-                case "swipe": UIManager.ui_mgr.hor.CurrentPage = int.Parse(w[1]); break;
+                case "swipe": (Camera.main.aspect == 0.75f ? UIManager.ui_mgr.hor_34 : UIManager.ui_mgr.hor).CurrentPage = int.Parse(w[1]); break;
                 case "link": GameObject.Find("TextPic").GetComponent<TextPic>().OnPointerClick(int.Parse(w[1])); break;
                 case "mouseup": GameObject.Find(w[1]).SendMessage("OnMouseUpAsButton"); break;
                 case "state": State(output); break;
@@ -61,7 +61,8 @@ public static class Host
         UIManager ui = UIManager.ui_mgr;
         if (ui == null)
         {
-            output.WriteLine("splash: loading " + GameObject.Find("LoadingBar").GetComponent<Image>().fillAmount.ToString("F2"));
+            GameObject bar = GameObject.Find("LoadingBar");
+            output.WriteLine(bar ? "splash: loading " + bar.GetComponent<Image>().fillAmount.ToString("F2") : "loading the game scene");
             return;
         }
         output.WriteLine("page: " + UIManager.MenuPage.active.GetType().Name);

@@ -117,6 +117,7 @@ public static class Scenes
         ui.actions[1].onClick.AddListener(tips.Tutorial);
         ui.nextTip1.onClick.AddListener(tips.panelOff);
         ui.tutorialimage.gameObject.AddComponent<NewBehaviourScript>().hor1 = ui.hor;
+        ui.tutorialimage1.gameObject.AddComponent<NewBehaviourScript>().hor1 = ui.hor_34;
 
         TextPic links = Add<TextPic>("TextPic");
         links.text = "Read the <a href=rules>rules</a> or rate us in the <a href=store>store</a>";

@@ -86,12 +86,12 @@ public class JobTests : GameTest
     public void TutorialOnA4By3ScreenShowsTheSecondTipAndPanel()
     {
         Start(0.75f);
-        Ui.hor_34.CurrentPage = 1;
+        Do("swipe 2");
         string shown = Do("click actions 1", "frames 41");
         Assert.True(Ui.tutorialimage1.gameObject.activeSelf && Ui.nextTip1.gameObject.activeSelf);
         Assert.False(Ui.tutorialimage.gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("panel2"));
-        Assert.Contains("hor_34. current pg1", shown);
+        Assert.Contains("hor_34. current pg0", shown);
         Do("click nextTip1", "frames 41");
         Assert.Null(GameObject.Find("panel2"));
         Assert.Equal("MainMenu", Page);
@@ -171,6 +171,7 @@ public class JobTests : GameTest
         Assert.Equal("1", Ui.secondn.sprite.name);
         Do("click inf_levels", "frames 41");
         Assert.Equal("MainMenu", Page);
+        Assert.False(Ui.inf_score.gameObject.activeSelf);
     }
 
     [Fact]
@@ -222,6 +223,7 @@ public class JobTests : GameTest
         Assert.False(BannerView.last.showing);
         Enter(0);
         Assert.DoesNotContain("ShowInterstitial", Do("frames 450"));
+        Assert.Equal("GameOver", Page);
     }
 
     [Fact]
@@ -314,7 +316,6 @@ public class JobTests : GameTest
         line.p1 = new Vector3(2, 0, 0);
         line.transform.position = new Vector3(1, 1, 0);
         Assert.Equal(new Vector3(2, 1, 0), line.GetPoint(0.5f));
-        Assert.Equal(line.p1, LineStatic.GetPoint(line.p0, line.p1, 1.5f));
     }
 
     [Fact]

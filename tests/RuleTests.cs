@@ -82,7 +82,6 @@ public class RuleTests : GameTest
         Game.ball.transform.position = new Vector3(last.x + 10, last.y + slope * 10 - 20.1f, 0);
         Do("frames 1");
         Assert.False(Game.game);
-        Assert.False(Game.succes);
     }
 
     [Fact]

@@ -21,11 +21,7 @@ namespace GoogleMobileAds.Api
 
     public enum AdPosition { Bottom }
 
-    public class Reward : EventArgs
-    {
-        public string Type = "reward";
-        public double Amount = 1;
-    }
+    public class Reward : EventArgs { }
 
     public class BlankAd
     {

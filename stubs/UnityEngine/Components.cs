@@ -58,7 +58,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = Color.white;
-        public Sprite sprite;
     }
 
     public class LineRenderer : Component

@@ -178,7 +178,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get { return 1f / 60; } }
         public static float time { get { return Engine.frame * deltaTime; } }
-        public static int frameCount { get { return Engine.frame; } }
     }
 
     public enum KeyCode { Mouse0 }

@@ -41,8 +41,6 @@ namespace UnityEngine
         bool active_ = true;
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, false) { }
 
         GameObject(string name, bool prefab)
@@ -64,7 +62,7 @@ namespace UnityEngine
 
         public bool activeSelf { get { return active_; } }
         public bool activeInHierarchy { get { return active_ && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-        public bool active { get { return active_; } set { SetActive(value); } }
+        public bool active { set { SetActive(value); } }
 
         public void SetActive(bool value)
         {

@@ -61,7 +61,7 @@ namespace UnityEngine.SocialPlatforms
     }
 }
 
+// UIManager's using names this namespace; nothing in it is called.
 namespace UnityEngine.SocialPlatforms.GameCenter
 {
-    public class GameCenterPlatform : Local { }
 }

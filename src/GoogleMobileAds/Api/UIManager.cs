@@ -601,6 +601,7 @@ public class UIManager : MonoBehaviour {
 
 			ui_mgr.inf_logo.gameObject.active = false;
 
+			ui_mgr.inf_score.gameObject.active = false;
 			ui_mgr.firstn.gameObject.active = false;
 			ui_mgr.secondn.gameObject.active = false;
 			ui_mgr.inf_best.gameObject.active = false;
