@@ -112,13 +112,13 @@ public class AdManager : MonoBehaviour
 	            OnWatched();				
 			}
 
-			// Requests a new video ad if closed
-#if UNITY_ANDROID
+			// Requests a new video ad if closed (on Android), and unpauses audio
 			if (videoEvent == RewardedVideoEvent.CLOSED) {
+#if UNITY_ANDROID
 				GoogleMobileAdsManager.Instance.RequestRewardBasedVideoAd();
+#endif
 				AudioListener.pause = false;
 			}
-#endif
 
 			// Pause audio if ad is opened
 			if (videoEvent == RewardedVideoEvent.OPENED) {

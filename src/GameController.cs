@@ -44,10 +44,10 @@ public class GameController : MonoBehaviour
             }
 
             // Every even score switches the camera behaviour to levels[score/3], e.g. score 6
-            // picks index 2.
+            // picks index 2; past the stage's last level, the last one is kept.
             if (score_ % 2 == 0)
             {
-                setActiveLevel(levels[score_ / 3]);
+                setActiveLevel(levels[Mathf.Min(score_ / 3, levels.Length - 1)]);
             }
         }
     }
@@ -633,6 +633,7 @@ public class GameController : MonoBehaviour
     {
         // Nested levels reach the camera and physics through this static.
         mainController = this;
+        upward_speed_initial = upward_speed;
 
         // Ads show while DataSave.Ads is true.
         if(DataSave.Ads)
@@ -667,8 +668,9 @@ public class GameController : MonoBehaviour
         game = true;
         ball_ph.u_x = ball_ph.u_x_initial;
         ball_ph.u_y = ball_ph.u_y_initial;
-        // A new round starts with no platform barred from scoring.
+        // A new round starts with no platform barred from scoring, at the first rise speed.
         forbidden = -1;
+        upward_speed = upward_speed_initial;
         ball.GetComponent<Transparenter>().transparency = 1;
         foreach (GameObject b in blocks)
             Destroy(b);
@@ -713,6 +715,7 @@ public class GameController : MonoBehaviour
 
 
     public float upward_speed = 0.0003f, upward_acc = 0.00006f;
+    float upward_speed_initial;
     int forbidden = -1;
 
     public void createBlock()

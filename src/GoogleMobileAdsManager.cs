@@ -55,6 +55,9 @@ public class GoogleMobileAdsManager : MonoBehaviour
 		string adUnitId = "unexpected_platform";
         #endif
         
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
 		bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Bottom);
 
 		bannerView.OnAdFailedToLoad += OnBannerAdFailedToLoad;
@@ -83,7 +86,10 @@ public class GoogleMobileAdsManager : MonoBehaviour
 
     public void DestroyBanner()
     {
-		bannerView.Destroy ();
+		if (bannerView != null) {
+			bannerView.Destroy ();
+			bannerView = null;
+		}
     }
 
 	void OnBannerAdFailedToLoad (object sender, AdFailedToLoadEventArgs e) {
@@ -109,6 +115,10 @@ public class GoogleMobileAdsManager : MonoBehaviour
         string adUnitId = "unexpected_platform";
         #endif
 
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
         interstitial.OnAdOpening += HandleInterstitialAdOpened;
         interstitial.OnAdLoaded += HandleInterstitialAdLoaded;
@@ -149,6 +159,7 @@ public class GoogleMobileAdsManager : MonoBehaviour
     void HandleInterstitialAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)
     {
         Debug.Log("HandleInterstitialFailedToLoad: " + e.Message);
+        showInterstitialWhenLoaded = false;
 
         if (interstitialCallback != null)
         {
@@ -176,6 +187,10 @@ public class GoogleMobileAdsManager : MonoBehaviour
             showInterstitialWhenLoaded = true;
             
             RequestInterstitial();
+        }
+        else
+        {
+            interstitial.Show();
         }
     }
 
@@ -236,9 +251,13 @@ public class GoogleMobileAdsManager : MonoBehaviour
         {
             RequestRewardBasedVideoAd();
         }
-        else if (rewardedVideoCallback != null)
+        else
         {
-            rewardedVideoCallback(RewardedVideoEvent.FAILED);
+            showRewardedVideoWhenLoaded = false;
+            if (rewardedVideoCallback != null)
+            {
+                rewardedVideoCallback(RewardedVideoEvent.FAILED);
+            }
         }
     }
 

@@ -74,7 +74,7 @@ public class JobTests : GameTest
         string shown = Do("click actions 1", "frames 41");
         Assert.Equal("Tutorial", Page);
         Assert.True(Ui.tutorialimage.gameObject.activeSelf && Ui.nextTip.gameObject.activeSelf);
-        Assert.False(Ui.tutorialimage1.gameObject.activeSelf);
+        Assert.False(Ui.tutorialimage1.gameObject.activeSelf || Ui.nextTip1.gameObject.activeSelf);
         Assert.Equal(Ui.tutorialColor, Camera.main.backgroundColor);
         Assert.Contains("current Pg0", shown);
         Assert.Contains("current Pg1", Do("swipe 1"));
@@ -89,6 +89,7 @@ public class JobTests : GameTest
         Do("swipe 2");
         string shown = Do("click actions 1", "frames 41");
         Assert.True(Ui.tutorialimage1.gameObject.activeSelf && Ui.nextTip1.gameObject.activeSelf);
+        Assert.True(Ui.nextTip1.image.color.a < 1);
         Assert.False(Ui.tutorialimage.gameObject.activeSelf);
         Assert.NotNull(GameObject.Find("panel2"));
         Assert.Contains("hor_34. current pg0", shown);
@@ -143,6 +144,7 @@ public class JobTests : GameTest
         Do("click retry", "frames 41");
         Assert.Equal("GameUI", Page);
         Assert.True(Game.game);
+        Assert.Equal(0.0003f, Game.upward_speed);
         Do("frames 450", "click goLevels", "frames 41");
         Assert.Equal("LevelMenu", Page);
     }

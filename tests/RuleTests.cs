@@ -37,10 +37,10 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void TheScoreSwitchesLevelsEverySecondPointAndItsCountCompletesTheStage()
+    public void TheScoreSwitchesLevelsEverySecondPointKeepingTheLastAndItsCountCompletesTheStage()
     {
         Start();
-        PlayerPrefs.SetString("Levels", "ullllullllll");
+        PlayerPrefs.SetString("Levels", "ullllullllul");
         Enter(5);
         Game.score = 4;
         Assert.Same(Game.levels[1], Game.active_level);
@@ -48,7 +48,10 @@ public class RuleTests : GameTest
         Assert.False(Game.succes);
         Game.score = 13;
         Assert.True(Game.succes);
-        Assert.Equal("ulllluullllu", PlayerPrefs.GetString("Levels"));
+        Assert.Equal("ulllluullluu", PlayerPrefs.GetString("Levels"));
+        Do("frames 41", "click goLevels", "frames 41", "click levels 10", "frames 41");
+        Game.score = 30;
+        Assert.Same(Game.levels[8], Game.active_level);
     }
 
     [Fact]
@@ -114,6 +117,21 @@ public class RuleTests : GameTest
         Do("frames 60");
         Assert.False(AudioListener.pause);
         Assert.Equal(new[] { InterstitialEvent.OPENED, InterstitialEvent.LOADED, InterstitialEvent.CLOSED }, events);
+        GoogleMobileAdsManager.Instance.RequestInterstitial();
+        Do("frames 1");
+        AdManager.SharedManager.ShowInterstitial(null);
+        Assert.True(AudioListener.pause);
+    }
+
+    [Fact]
+    public void AfterTheBannerIsDestroyedShowingItRequestsANewOne()
+    {
+        Start();
+        BannerView first = BannerView.last;
+        GoogleMobileAdsManager.Instance.DestroyBanner();
+        GoogleMobileAdsManager.Instance.ShowBanner();
+        Assert.NotSame(first, BannerView.last);
+        Assert.True(BannerView.last.showing);
     }
 
     [Fact]
@@ -142,6 +160,7 @@ public class RuleTests : GameTest
         string shown = Do("frames 5");
         Assert.Equal(3, Regex.Matches(shown, "HandleRewardBasedVideoFailedToLoad").Count);
         Assert.Equal(new[] { RewardedVideoEvent.FAILED }, events);
+        Assert.False(GoogleMobileAdsManager.Instance.IsTryingToShowRewardedVideo());
     }
 
     [Fact]

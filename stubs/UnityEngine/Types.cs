@@ -69,6 +69,8 @@ namespace UnityEngine
         public static float Abs(float f) { return Math.Abs(f); }
 
         public static float Max(float a, float b) { return Math.Max(a, b); }
+
+        public static int Min(int a, int b) { return Math.Min(a, b); }
     }
 
     // Seeded the same at every start, so that a run repeats.

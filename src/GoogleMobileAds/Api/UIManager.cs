@@ -519,7 +519,7 @@ public class UIManager : MonoBehaviour {
 				c.a = realstage * 1.0f / all;
 
 				ui_mgr.nextTip.image.color = c;
-				ui_mgr.nextTip1.gameObject.active = true;
+				ui_mgr.nextTip1.image.color = c;
 			}
 		}
 
