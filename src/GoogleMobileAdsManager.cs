@@ -55,9 +55,7 @@ public class GoogleMobileAdsManager : MonoBehaviour
 		string adUnitId = "unexpected_platform";
         #endif
         
-		if (bannerView != null) {
-			bannerView.Destroy ();
-		}
+		DestroyBanner ();
 		bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Bottom);
 
 		bannerView.OnAdFailedToLoad += OnBannerAdFailedToLoad;
