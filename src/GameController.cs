@@ -33,14 +33,14 @@ public class GameController : MonoBehaviour
             if (levelsets[level_num].count == score)
             {
                 succes = true;
-                bool[] b2 = DataSave.levels;
+                bool[] unlocked = DataSave.levels;
                 GameOver();
 				// Finishing stage 5 also unlocks slot 11, the endless set.
 				if (level_num == 5) {
-					b2 [11] = true;				}
+					unlocked [11] = true;				}
 				// At level_num 11 this writes index 12, which is past the twelve-entry array.
-				b2[level_num + 1] = true;
-                DataSave.levels = b2;
+				unlocked[level_num + 1] = true;
+                DataSave.levels = unlocked;
             }
 
             // Every even score switches the camera behaviour to levels[score/3], e.g. score 6
@@ -346,18 +346,18 @@ public class GameController : MonoBehaviour
 
         // Endless mode uses one shared RandomLevel for every slot after the first, so each switch
         // draws a new effect.
-        Level[] lvs = new Level[23456789];
-        Level lp = new RandomLevel();
-        lvs[0] = new FirstLevel();
-        for(long i = 1;i<23456789; i++)
+        Level[] endless = new Level[23456789];
+        Level randomLevel = new RandomLevel();
+        endless[0] = new FirstLevel();
+        for(long i = 1;i<endless.Length; i++)
         {
-            lvs[i] = lp;
+            endless[i] = randomLevel;
         }
         
         levelsets[11] = new LevelSet
             (
-            lvs
-        ,23456789);
+            endless
+        ,endless.Length);
     }
 
     /// <summary>
@@ -786,7 +786,7 @@ public class GameController : MonoBehaviour
                 createBlock();
             }
 
-            var act = ((GameObject)blocks[blocks.Count - 1]);
+            var act = (GameObject)blocks[blocks.Count - 1];
             float d = ball_ph.u_x * 110;
             float j = -upward_speed * 100;
             float k = j / d;
