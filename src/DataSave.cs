@@ -58,9 +58,7 @@ public class DataSave
 			if(!PlayerPrefs.HasKey("Sound")){
 				sound = true;
 			}
-			bool b =(PlayerPrefs.GetInt("Sound")==1);
-
-			return b;
+			return PlayerPrefs.GetInt("Sound")==1;
 
 		}
 		set{
@@ -106,9 +104,7 @@ public class DataSave
 			{
 				Ads = true;
 			}
-			bool b =(PlayerPrefs.GetInt("AdsNo")==1);
-
-			return b;
+			return PlayerPrefs.GetInt("AdsNo")==1;
 		}
 		set
 		{

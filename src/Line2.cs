@@ -18,8 +18,7 @@ public class Line2 : MonoBehaviour {
 
 			lineRender.SetVertexCount (numberOfPoints);
 
-			Vector3 mousePos = new Vector3 (0.0f, 0.0f, 0.0f);
-			mousePos = Input.mousePosition;
+			Vector3 mousePos = Input.mousePosition;
 
 			// ScreenToWorldPoint needs a depth; z of 1 puts points one unit in front of the
 			// camera.

@@ -752,8 +752,7 @@ public class UIManager : MonoBehaviour {
 					break;
 			}
 		}
-		Color c = new Color (r, g, b, 1);
-		return c;
+		return new Color (r, g, b, 1);
 	}
 
 	public void pgChnge() {
