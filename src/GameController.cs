@@ -708,7 +708,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            UIManager.MenuPage.Go(UIManager.ui_mgr.infoover);
+            UIManager.MenuPage.Go(UIManager.ui_mgr.infinityover);
         }
         game = false;
     }

@@ -43,7 +43,7 @@ public class LeaderboardHandler {
 
 		Debug.Log ("Checking user authentication");
 		if (Social.localUser.authenticated) {
-			Social.ReportScore (UIManager.getHighScore(), s, (bool success) => {
+			Social.ReportScore (UIManager.getHighScore(), leaderboardID, (bool success) => {
 				Debug.Log ("Score post status: " + success);
 			});
 		} else {
@@ -54,12 +54,12 @@ public class LeaderboardHandler {
 			Social.localUser.Authenticate ((bool success) => {
 				mWaitingForAuth = false;
 				if (success) {
-					Social.ReportScore (UIManager.getHighScore(), s, (bool status) => {
+					Social.ReportScore (UIManager.getHighScore(), leaderboardID, (bool status) => {
 						Debug.Log ("Score post status: " + status);
 					});
 				}
 			});
 		}
 	}
-    public static string s = "YOUR_LEADERBOARD_ID";
+    public static string leaderboardID = "YOUR_LEADERBOARD_ID";
 }

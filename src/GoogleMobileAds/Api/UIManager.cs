@@ -62,7 +62,7 @@ public class UIManager : MonoBehaviour {
 	public LevelMenu levelmenu;
 	public GameOver gameover;
 	public Tutorial tutorial;
-	public InfinityOver infoover;
+	public InfinityOver infinityover;
 
 	public GameObject b;
 	public GameObject panel;
@@ -73,8 +73,6 @@ public class UIManager : MonoBehaviour {
 	public GameObject content1;
 	public UnityEngine.UI.Extensions.HorizontalScrollSnap hor;
 	public UnityEngine.UI.Extensions.HorizontalScrollSnap hor_34;
-
-	private float cl;
 
 	public string android_rate_link="https://play.google.com/store/apps/details?id=YOUR_ANDROID_PACKAGE_ID";
 	public string ios_rate="https://itunes.apple.com/us/app/tigdim/idYOUR_APP_ID?ls=1&mt=8";
@@ -90,9 +88,9 @@ public class UIManager : MonoBehaviour {
 		protected int realstage;
 
 		public static MenuPage active = null;
-		private static ArrayList registred = new ArrayList();
+		private static ArrayList registered = new ArrayList();
 
-		private static float cl = 0;
+		private static float hue = 0;
 
 		public MenuPage()
 		{
@@ -115,9 +113,9 @@ public class UIManager : MonoBehaviour {
 		public virtual Color background() {
 			// Advances a hue shared by every page that does not override this, by 0.0002 per call.
 			// The wrap keeps the hue in [0,1), so a full colour cycle takes 5000 calls.
-			cl += 0.0002f;
-			cl %= 1;
-			return HSL2RGB (cl, 0.5f, 0.5f);
+			hue += 0.0002f;
+			hue %= 1;
+			return HSL2RGB (hue, 0.5f, 0.5f);
 		}
 
 		/// <summary>
@@ -169,14 +167,14 @@ public class UIManager : MonoBehaviour {
 		}
 
 		public static void Register(MenuPage page){
-			registred.Add (page);
+			registered.Add (page);
 		}
 
 		/// <summary>
 		/// Pages update in the order they were registered in Start.
 		/// </summary>
 		public static void UpdateAll() {
-			foreach (MenuPage page in registred ) {
+			foreach (MenuPage page in registered ) {
 				page.Update ();
 			}
 		}
@@ -639,8 +637,8 @@ public class UIManager : MonoBehaviour {
 		tutorial = new Tutorial ();
 		MenuPage.Register (tutorial);
 
-		infoover = new InfinityOver ();
-		MenuPage.Register (infoover);
+		infinityover = new InfinityOver ();
+		MenuPage.Register (infinityover);
 
 	
 		// Click sounds are added as extra listeners. The buttons keep the navigation listeners
