@@ -18,7 +18,7 @@ public class DataSave
 
 			// The saved string has one character per stage: 'u' means unlocked and anything else
 			// means locked.
-			for(int i=0; i < 12;i++){
+			for(int i=0; i < b.Length;i++){
 				if(str[i] == 'u'){
 					b[i]=true;
 				}else{
@@ -33,7 +33,7 @@ public class DataSave
 
 			char[] b = new char[12];
 			// The value must hold at least twelve entries; any extra entries are ignored.
-			for(int i=0; i < 12;i++){
+			for(int i=0; i < b.Length;i++){
 
 				if(value[i]){
 					b[i]='u';
