@@ -761,20 +761,18 @@ public class GameController : MonoBehaviour
                 {
                     if (Mathf.Abs(a.transform.position.x - ball.transform.position.x) < delta + 0.2)
                     {
+                        ball_ph.Knock_top();
+                        // forbidden stops the same platform from scoring twice in a row.
+                        if (i != forbidden)
                         {
-                            ball_ph.Knock_top();
-                            // forbidden stops the same platform from scoring twice in a row.
-                            if (i != forbidden)
+                            score++;
+                            // Platform rise speed grows with each bounce until it passes 0.1.
+                            if (upward_speed <= 0.1)
                             {
-                                score++;
-                                // Platform rise speed grows with each bounce until it passes 0.1.
-                                if (upward_speed <= 0.1)
-                                {
-                                    upward_speed = upward_speed + upward_acc;
-                                }
-                                forbidden = i;
-                                Play(bounce);
+                                upward_speed = upward_speed + upward_acc;
                             }
+                            forbidden = i;
+                            Play(bounce);
                         }
                     }
                 }
