@@ -30,7 +30,7 @@ public class LeaderboardsLink : MonoBehaviour {
 		mWaitingForAuth = false;
 		if (success) {
 			// The leaderboard opens only after the score post succeeds.
-			Social.ReportScore(UIManager.getHighScore(), "YOUR_LEADERBOARD_ID", OnScorePosted);
+			Social.ReportScore(UIManager.getHighScore(), LeaderboardHandler.leaderboardID, OnScorePosted);
 		} else {
 			mStatusText = "Failed to authenticate.";
 			// Status text returns to Ready after three seconds.
